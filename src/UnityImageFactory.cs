@@ -17,9 +17,9 @@ namespace UnityImage
     {
         private readonly IControlInstancePool _instancePool;
 
-        public UnityImageFactory(IControlInstancePool instnacePool)
+        public UnityImageFactory(IControlInstancePool instancePool)
         {
-            _instancePool = instnacePool;
+            _instancePool = instancePool;
         }
 
         #region IControlFactory 成员
