@@ -43,9 +43,7 @@ namespace UnityImage
             // Fails early so a null template never reaches the component extension call.
             if (controlTemplate == null) throw new ArgumentNullException("controlTemplate");
 
-            var control = controlTemplate.AddComponentAndInitialize<UnityImage>();
-
-            return control;
+            return controlTemplate.AddComponentAndInitialize<UnityImage>();
         }
 
         #endregion IControlFactory 成员
